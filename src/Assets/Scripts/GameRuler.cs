@@ -102,6 +102,7 @@ public class GameRuler : MonoBehaviour
     public void NextTurn()
     {
         CalculateUserScore(spawner.GetCollapsedPins());
+        missionObserver.ExecCheckMission();
 
         gameParameter.throwCount++;
         if (gameParameter.throwCount >= gameParameter.RoundThrowNumber || 
