@@ -66,7 +66,7 @@ public class BallController : MonoBehaviour
         selectedBallObj = obj;
         ballRigidBody = selectedBallObj.GetComponent<Rigidbody>();
         ballTransform = selectedBallObj.GetComponent<Transform>();
-        deathBlow = selectedBallObj.GetComponentInChildren<DeathBlowPlayer>();
+        deathBlow = selectedBallObj.GetComponentInChildren<DeathBlowPlayer>(true);
     }
 
     private void Start()
@@ -74,7 +74,7 @@ public class BallController : MonoBehaviour
         AddBall(selectedBallObj);
         ballRigidBody   = selectedBallObj.GetComponent<Rigidbody>();
         ballTransform = selectedBallObj.GetComponent<Transform>();
-        deathBlow       = selectedBallObj.GetComponentInChildren<DeathBlowPlayer>();
+        deathBlow       = selectedBallObj.GetComponentInChildren<DeathBlowPlayer>(true);
         inputManager.SetExecInputPressMethod(ExecuteSetBallPosition);     // 関数ポインタを渡しておく（流石にリフレクションを使うわけにはいかなかった……）
         inputManager.SetExecInputDownMethod(ExecuteBallInitialize);         // 関数ポインタを渡しておく
         inputManager.SetExecInputReleaseMethod(ExecuteThrowBall);           // 関数ポインタを渡しておく
