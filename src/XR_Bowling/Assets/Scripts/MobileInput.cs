@@ -31,6 +31,40 @@ public class MobileInput : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		
+        //指が触れている場合
+        if (Input.touchCount > 0)
+        {
+            TouchPhase phase = Input.GetTouch(0).phase;
+            //指を離した場合
+            if (phase == TouchPhase.Ended)
+            {
+                //離した場合の処理
+                inputRelease();
+                //記録している座標等を初期化
+                inputInitMouseData();
+            }
+            //触れ続けている場合
+            if (phase == TouchPhase.Began || phase == TouchPhase.Moved || phase == TouchPhase.Stationary)
+            {
+                //触れてたら実行する処理
+                inputPress();
+                //指の座標を取得
+                inputMouseSave();
+                //ミッションウィジェットを閉じる
+                inputMissionButton();
+            }
+            //触れた瞬間
+            if (phase == TouchPhase.Began)
+            {
+                //触れた瞬間実行する処理
+                inputInfoButton();
+                inputDown();
+            }
+        }
+        //戻るキーが押された場合
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            inputOpenOptionWindow();
+        }
 	}
 }
