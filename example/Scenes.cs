@@ -158,7 +158,7 @@ public static class Scenes
     }
 
     /// <summary>Serialized fields, set by name as Unity sets them from the scene file.</summary>
-    static void Set(object component, params object[] fields)
+    public static void Set(object component, params object[] fields)
     {
         for (int i = 0; i < fields.Length; i += 2)
         {
