@@ -49,8 +49,6 @@ namespace UnityEngine
             t = Math.Clamp(t, 0f, 1f);
             return a + (b - a) * t;
         }
-
-        public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
     }
 
     public struct Vector2

@@ -18,7 +18,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            var source = (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(source, null, map);
             copy.name = source.name + "(Clone)";
@@ -36,7 +36,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = (copy as GameObject ?? ((Component)(Object)copy).gameObject).transform;
+            Transform t = ((GameObject)(Object)copy).transform;
             t.position = position;
             t.rotation = rotation;
             return copy;
@@ -101,7 +101,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            (target as GameObject ?? ((Component)target).gameObject).kept = true;
+            ((GameObject)target).kept = true;
         }
     }
 
