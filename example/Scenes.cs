@@ -64,7 +64,7 @@ public static class Scenes
         }
         SkillViewer skillViewer = Make("SkillSlots").AddComponent<SkillViewer>();
         Button[] slots = { Slot("giant", skillViewer), Slot("split", skillViewer), Slot("rapid", skillViewer) };
-        Text[] costs = { Label("giantCost", skillViewer.gameObject), Label("splitCost", skillViewer.gameObject), Label("rapidCost", skillViewer.gameObject) };
+        Text[] costs = { Label("giantCost", skillViewer), Label("splitCost", skillViewer), Label("rapidCost", skillViewer) };
 
         GameObject pinPrefab = Host.Prefab("Pin");
         pinPrefab.AddComponent<Rigidbody>();
@@ -106,16 +106,16 @@ public static class Scenes
         Set(hpText, "health", hp);
         Set(ui, "resultView", result, "menuOpenButton", Push("menu", ui), "activeDeathblowButton", Push("deathblow", ui), "gatterOnOffButton", Push("gutter", ui),
             "helperButton", Push("helper", ui), "showScoreBoardButton", Push("scoreboard", ui), "strike", Make("Strike", ui.gameObject).AddComponent<Image>(),
-            "spare", Make("Spare", ui.gameObject).AddComponent<Image>(), "roundView", Label("Round", ui.gameObject), "combo", Label("Combo", ui.gameObject),
-            "score", Label("Score", ui.gameObject), "gameParameter", parameter, "optionController", option, "ballController", ballController, "gatterLane", gutter);
-        Set(result, "column", Label("Rounds", result.gameObject), "resultScore", Label("Total", result.gameObject), "reStart", Push("retry", result),
+            "spare", Make("Spare", ui.gameObject).AddComponent<Image>(), "roundView", Label("Round", ui), "combo", Label("Combo", ui),
+            "score", Label("Score", ui), "gameParameter", parameter, "optionController", option, "ballController", ballController, "gatterLane", gutter);
+        Set(result, "column", Label("Rounds", result), "resultScore", Label("Total", result), "reStart", Push("retry", result),
             "quit", Push("title", result), "effect", Make("ResultEffect", result.gameObject));
         Set(option, "gameParameter", parameter, "inputManager", input, "closeWidgetButton", Push("close", option), "quitGameButton", Push("quit", option),
             "audio", new AudioClip { name = "bgm" });
         Set(missionStructer, "missionManager", missionManager, "pinSpawner", spawner);
         Set(missionObserver, "missionManager", missionManager, "missionViewer", missionViewer);
-        Set(missionViewer, "missionManager", missionManager, "missionColumn", Label("Mission", missionViewer.gameObject), "inputManager", input);
-        Set(info, "inputManager", input, "gameParameter", parameter, "pinSpawner", spawner, "mainColumn", Label("Stage", info.gameObject), "mainArticle", Label("Pins", info.gameObject));
+        Set(missionViewer, "missionManager", missionManager, "missionColumn", Label("Mission", missionViewer), "inputManager", input);
+        Set(info, "inputManager", input, "gameParameter", parameter, "pinSpawner", spawner, "mainColumn", Label("Stage", info), "mainArticle", Label("Pins", info));
     }
 
     /// <summary>A ball: Rigidbody of mass 10, a child with DeathBlowPlayer and its three effects.</summary>
@@ -144,9 +144,9 @@ public static class Scenes
         return Make(name, parent.gameObject).AddComponent<Button>();
     }
 
-    static Text Label(string name, GameObject parent)
+    static Text Label(string name, Component parent)
     {
-        return Make(name, parent).AddComponent<Text>();
+        return Make(name, parent.gameObject).AddComponent<Text>();
     }
 
     static GameObject Make(string name, GameObject parent = null, bool active = true)
