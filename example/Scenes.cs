@@ -38,13 +38,13 @@ public static class Scenes
     public static void Game()
     {
         Camera camera = Make("Main Camera").AddComponent<Camera>();
-        StartUpEventer intro = Make("Intro").AddComponent<StartUpEventer>();
         GameParameter parameter = Make("GameParameter").AddComponent<GameParameter>();
         parameter.RoundThrowNumber = 2;
         GameObject player = Make("Player");
         VectorSaver vectorSaver = player.AddComponent<VectorSaver>();
         InputManager input = player.AddComponent<InputManager>();
         BallController ballController = player.AddComponent<BallController>();
+        StartUpEventer intro = Make("Intro").AddComponent<StartUpEventer>();
         GameRuler ruler = Make("GameRuler").AddComponent<GameRuler>();
         HealthController hp = Make("MPBar").AddComponent<HealthController>();
         Slider slider = hp.gameObject.AddComponent<Slider>();

@@ -98,8 +98,7 @@ public class PartTests : Play
     [Fact]
     public void Death_blow_spends_its_mp_once_per_credit()
     {
-        StartGame();
-        Throw(0);
+        Load("Game");
         Do("click deathblow");
         Assert.Equal(70, Get<HealthController>().GetHPValue());
         Assert.Equal(0, Get<GameParameter>().DeathBlowCredit);
