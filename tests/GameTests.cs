@@ -69,12 +69,27 @@ public class GameTests : Play
         Assert.Equal(-9, ball.position.z);
         Do("up", "wait 0.5");
         Assert.Equal(0, ball.velocity.z);
+        Do("down 900 300", "drag 910 300");
+        Assert.Equal(0.1f, ball.position.x, 0.001f);
+        Do("drag 960 300");
+        Assert.Equal(0.6f, ball.position.x, 0.001f);
+        Do("up", "wait 0.5");
 
         Do("down 640 300", "drag 640 330", "up", "wait 0.1");
         Assert.Equal(60, ball.velocity.z, 0.01f);
         Do("down 640 300", "drag 700 330");
         Assert.Equal(0, ball.position.x);
         Assert.Equal(60, ball.velocity.z, 0.01f);
+
+        // held through the intro, let go as the ball appears
+        Load("Game");
+        Do("down 640 300");
+        while (!Shown("Player"))
+        {
+            Host.Frame();
+        }
+        Do("up");
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -131,7 +146,7 @@ public class GameTests : Play
         {
             Throw(100);
         }
-        Assert.Equal("Round1  : 10\nRound2  : 15\nRound3  : 16\nRound4  : 0\nRound5  : 36\nRound6  : 45\nRound7  : 55\nRound8  : 66\nRound9  : 78\nRound10 : 91", Text("Rounds"));
+        Assert.Equal("Round1  : 10\nRound2  : 15\nRound3  : 21\nRound4  : 3\nRound5  : 36\nRound6  : 45\nRound7  : 55\nRound8  : 66\nRound9  : 78\nRound10 : 91", Text("Rounds"));
         Assert.Equal("AllScore : " + game.UserScore, Text("Total"));
         Assert.Equal(93 + 36 + (45 + 45) + (55 + 55 * 2) + (66 + 66 * 2) + (78 + 78 * 2) + (91 + 91 * 2), game.UserScore);
     }

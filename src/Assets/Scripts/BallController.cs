@@ -28,7 +28,7 @@ public class BallController : MonoBehaviour
     [SerializeField] private SpritBall spritBall;                                               // スプリットスキル
     [SerializeField] private RapidFireBall rapidFireBall;                                       // 速射スキル
 
-    Vector3 prevMousePosition;                   // 前回のマウスの位置
+    Vector3 prevMousePosition;                   // 押し始めたマウスの位置
     [SerializeField] bool throwflag;
     [SerializeField] SkillManager skillManager; // スキル情報を保存するマネージャー
 
@@ -174,8 +174,6 @@ public class BallController : MonoBehaviour
         currentMousePosition.y += 0.7f;
         
         SetThrowPosition(currentMousePosition);
-
-        prevMousePosition = currentMousePosition;
     }
 
     /// <summary>

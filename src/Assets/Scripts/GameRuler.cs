@@ -87,7 +87,7 @@ public class GameRuler : MonoBehaviour
         }
         //-------------------------------------
         gameParameter.AddScore(pins);
-        gameParameter.ScoreBoard[gameParameter.GameRound] = pins;
+        gameParameter.ScoreBoard[gameParameter.GameRound] = gameParameter.throwCount == 0 ? pins : gameParameter.ScoreBoard[gameParameter.GameRound] + pins;
     }
 
     void InitializeTurn()

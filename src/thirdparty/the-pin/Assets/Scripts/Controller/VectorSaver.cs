@@ -44,7 +44,7 @@ public class VectorSaver : MonoBehaviour
 
     public Vector3 GetDirection() 
     {
-        return positionList[0] - positionList[saveFrame - 1];
+        return positionList[0] - positionList[saveFrame > 0 ? saveFrame - 1 : 0];
     }
 
 }
