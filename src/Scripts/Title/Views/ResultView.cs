@@ -46,8 +46,7 @@ public class ResultView : MonoBehaviour
     /// </summary>
     public void Switch()
     {
-        bool open = true;
-        gameObject.SetActive(gameObject.activeSelf ^ open);
+        gameObject.SetActive(!gameObject.activeSelf);
     }
 
     /// <summary>

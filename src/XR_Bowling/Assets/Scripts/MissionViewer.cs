@@ -32,10 +32,8 @@ public class MissionViewer : MonoBehaviour {
     //ミッション説明の表示
     void WriteMissionColumn()
     {
-        //指定したミッションの内容のカラムを取得
-        string missionColumnTemp = missionManager.GetExecMissionColums(missionIndex);
         //ミッションウィジェットにミッションのカラムを設定
-        missionColumn.text = missionColumnTemp;
+        missionColumn.text = missionManager.GetExecMissionColums(missionIndex);
     }
     //ミッションの確認
     public void ChangeMissionIndex(int index)

@@ -127,7 +127,7 @@ public class pinSpawner : MonoBehaviour
             for (j = 0;j <= i; j++)
             {
                 //プレハブからオブジェクトを生成
-                GameObject pin=(Instantiate(pinPrefab) as GameObject);
+                GameObject pin=Instantiate(pinPrefab);
                 //親を自分に設定
                 pin.transform.parent=this.transform;
                 //ピン設置位置 + 自分のオブジェクトの位置←おそらくエディタ側で自分の位置を動かすと動くはず
