@@ -13,7 +13,7 @@ public class BallController : MonoBehaviour
     /// Fields
     //---------------------------------------------
     float DEFAULT_BALL_MASS = 10.0f;
-    Vector3 BALL_START_POSITION = new Vector3(0,5.0f,-9.0f);
+    Vector3 BALL_START_POSITION = new Vector3(0,5.0f,ballZValue);
 
     [SerializeField] private bool canthrow = true;                                              // ボールを投げることができるか
     [SerializeField] public GameObject selectedBallObj;                                         // 選んだボールのオブジェクト

@@ -3,8 +3,8 @@ using UnityEngine;
 public class VectorSaver : MonoBehaviour
 {
     private int saveFrame = 0;
-    private int SAVE_MAX_FRAME = 180;
-    private Vector3[] positionList = new Vector3[180];
+    private const int SAVE_MAX_FRAME = 180;
+    private Vector3[] positionList = new Vector3[SAVE_MAX_FRAME];
     // Start is called before the first frame update
     void Start()
     {
