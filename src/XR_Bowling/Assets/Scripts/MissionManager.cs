@@ -52,13 +52,13 @@ public class MissionManager : MonoBehaviour
                     continue;
                 }
                 //ミッションの成功判定チェック
-                bool temp = missionList[execMissionList[count]]();
+                bool succeeded = missionList[execMissionList[count]]();
                 Debug.Log("ミッション成功かどうか確認中...");
                 //チェックした結果成功してた場合
-                if (temp)
+                if (succeeded)
                 {
                     //ミッションクリアフラグを立てる
-                    missionCompletedList[execMissionList[count]] = temp;
+                    missionCompletedList[execMissionList[count]] = succeeded;
                     //ミッションクリア
                     Debug.Log("ミッション成功!! : ミッション番号->" + execMissionList[count]);
                 }

@@ -47,16 +47,16 @@ public class SkillManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        List<GameObject> balist = controller.GetBallList();
-        foreach (GameObject gameObject in balist) 
+        List<GameObject> ballList = controller.GetBallList();
+        foreach (GameObject gameObject in ballList) 
         {
             var trans = gameObject.GetComponentInChildren<DeathBlowPlayer>(true).GetComponentsInChildren<Transform>(true);
             foreach (var child in trans) {
                 if (SkillOn[0] && child.name == "bachibachi") 
                 {
                     child.gameObject.SetActive(SkillOn[0]);
-                    var bgb = gameObject.GetComponent<Rigidbody>();
-                    bgb.mass = GIANT_BALL_MASS;
+                    var ballRigidBody = gameObject.GetComponent<Rigidbody>();
+                    ballRigidBody.mass = GIANT_BALL_MASS;
                 }
                 if (child.name == "Spred")
                 {
